@@ -1,0 +1,8 @@
+/// <summary>
+/// Game difficulty setting with two values.
+/// </summary>
+public enum Difficulty
+{
+    Normal,
+    Hard
+}

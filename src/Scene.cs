@@ -1,0 +1,14 @@
+/// <summary>
+/// Order must match the build scene indices, since values are cast to int for LoadLevel.
+/// </summary>
+public enum Scene
+{
+    SplashScreen,
+    MainMenu,
+    ProgressScreen,
+    Dialogue,
+    Level,
+    Loading,
+    Prologue,
+    Epilogue
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SoundSliderHandler : MonoBehaviour
+{
+	private Slider slider;
+
+	// Use this for initialization
+	void Start ()
+	{
+		SoundManager.Instance.SoundVolumeChanged += OnSoundVolumeChanged;
+		slider = GetComponent<Slider>();
+		slider.value = SoundManager.Instance.SoundVolume;
+	}
+	
+	/// <summary>
+	/// Skips the update once the slider is destroyed but the subscription to the singleton remains.
+	/// </summary>
+	public void OnSoundVolumeChanged(object source, SoundVolumeEventArgs e)
+	{
+		if (slider) 
+		{
+			slider.value = e.Volume;
+		}	
+	}
+}

@@ -10,5 +10,7 @@ public enum Scene
     Level,
     Loading,
     Prologue,
-    Epilogue
+    Epilogue,
+    // The campaign ends in the epilogue scene, which has no build index of its own.
+    CampaignCompleted = Epilogue
 }

@@ -16,7 +16,8 @@ public static class Program
             Execute(line);
     }
 
-    /// <summary>Runs one command: wait S, click NAME, slide NAME V, touch X Y, release, key K, show.</summary>
+    /// <summary>Runs one command: wait S, click NAME, slide NAME V, touch X Y, release, key K, show.
+    /// A click, slide or key takes one frame.</summary>
     public static void Execute(string line)
     {
         string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -29,9 +30,11 @@ public static class Program
                 return;
             case "click" when rest != "":
                 Click(rest);
+                EngineHost.Frame();
                 return;
             case "slide" when words.Length >= 3 && Parse(words[words.Length - 1], out number):
                 Slide(rest.Substring(0, rest.LastIndexOf(' ')).Trim(), number);
+                EngineHost.Frame();
                 return;
             case "touch" when words.Length == 3 && Parse(words[1], out float x) && Parse(words[2], out float y):
                 EngineHost.Touch(new Vector2(x, y));

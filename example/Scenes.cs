@@ -478,15 +478,16 @@ public static class Scenes
         return body;
     }
 
-    /// <summary>Cannons side by side, facing up (0 degrees) or down (180).</summary>
+    /// <summary>Cannons side by side, facing up (0 degrees) or down (180), fanned out 15 degrees apart.</summary>
     static Cannon[] Cannons(GameObject ship, int count, GameObject bullet, float angle, WeaponSound sound, float timeToFire)
     {
         return Enumerable.Range(0, count).Select(i =>
         {
+            float side = i - (count - 1) / 2f;
             GameObject cannon = Obj("Cannon", ship);
-            cannon.transform.localPosition = new Vector3((i - (count - 1) / 2f) * 0.3f, angle == 0 ? 0.6f : -0.6f);
-            cannon.transform.rotation = Quaternion.Euler(0, 0, angle);
-            return new Cannon { transform = cannon.transform, bullet = bullet, timeToFire = timeToFire, firstFireDelay = 0.5f, weaponSound = sound, burst = new Burst { number = 1, time = 0.1f } };
+            cannon.transform.localPosition = new Vector3(side * 0.3f, angle == 0 ? 0.6f : -0.6f);
+            cannon.transform.rotation = Quaternion.Euler(0, 0, angle - side * 15);
+            return new Cannon { transform = cannon.transform, bullet = bullet, spread = -side * 15, timeToFire = timeToFire, firstFireDelay = 0.5f, weaponSound = sound, burst = new Burst { number = 1, time = 0.1f } };
         }).ToArray();
     }
 
@@ -506,14 +507,14 @@ public static class Scenes
 
         foreach (SpaceshipType type in Enum.GetValues(typeof(SpaceshipType)))
         {
-            GameObject ship = Body("Prefabs/Player Spaceships/" + type, type.ToString(), "Player", PlayerLayer, 1, 1, true);
+            GameObject ship = Body("Prefabs/Player Spaceships/" + type, type.ToString(), "Player", PlayerLayer, 0.6f, 0.8f, true);
             ship.transform.position = new Vector3(0, -3.5f);
             Spaceship stats = new Spaceship(type);
             SpaceshipController controller = ship.AddComponent<SpaceshipController>();
             controller.MaxHP = (int)stats.HitPoints;
             controller.movementSpeed = stats.MovementSpeed;
             controller.explosion = playerExplosion;
-            Cannon[] cannons = Cannons(ship, 2, playerBullet, 0, WeaponSound.WeaponPlayerPawn, 0.3f);
+            Cannon[] cannons = Cannons(ship, 3, playerBullet, 0, WeaponSound.WeaponPlayerPawn, 0.3f);
             if ((int)type % 2 == 0) ship.AddComponent<PlayerFireSync>().sequences = new[] { new Sequence { cannons = cannons, timeToFire = 0.3f, weaponSound = WeaponSound.WeaponPlayerPawn } };
             else ship.AddComponent<PlayerFireAsync>().cannons = cannons;
         }

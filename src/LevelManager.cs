@@ -479,7 +479,7 @@ public class LevelManager : Singleton<LevelManager>
 		else
 		{
 			Singleton<GameManager>.Instance.SelectedLevelIndex++;
-			Application.LoadLevel((int) Scene.Level);
+			Application.LoadLevel((int) Scene.Loading);
 		}
 	}
 

@@ -131,7 +131,7 @@ public class LevelPanelManager : MonoBehaviour {
 		Singleton<GameManager>.Instance.SelectedLevelIndex = level;
 		Singleton<GameManager>.Instance.showDialogue = true;
 		dialogueToggle.isOn = true;
-		title.text = "Misison " + Singleton<GameManager>.Instance.SelectedLevelIndex;
+		title.text = "Mission " + Singleton<GameManager>.Instance.SelectedLevelIndex;
 		SetStars ();
 		// Level indexes start at 1 and the score arrays at 0.
 		score.text = Singleton<GameManager>.Instance.LevelScore [Singleton<GameManager>.Instance.SelectedLevelIndex - 1].ToString ();

@@ -102,17 +102,16 @@ namespace UnityEngine
             c.frame = frame;
         }
 
+        /// <summary>Calls a message on the behaviours that were running when the pass began.</summary>
         static void Broadcast(Func<Messages, MethodInfo> message, bool starting = false)
         {
-            foreach (GameObject go in Live())
+            Behaviour[] targets = Live().Where(go => go.activeInHierarchy).SelectMany(Behaviours)
+                .Where(b => !b.destroyed && b.enabledState && b.started != starting).ToArray();
+            foreach (Behaviour b in targets)
             {
-                if (!go.activeInHierarchy) continue;
-                foreach (Behaviour b in Behaviours(go))
-                {
-                    if (b.destroyed || !b.enabledState || b.started == starting || !go.activeInHierarchy) continue;
-                    if (starting) b.started = true;
-                    Call(b, message(Of(b)));
-                }
+                if (b.destroyed || !b.enabledState || b.started == starting || !b.gameObject.activeInHierarchy) continue;
+                if (starting) b.started = true;
+                Call(b, message(Of(b)));
             }
         }
 

@@ -147,7 +147,7 @@ namespace UnityEngine
 
         public void SetAlpha(float alpha) { from = to = alpha; duration = 0; }
 
-        public float GetAlpha()
+        internal float GetAlpha()
         {
             if (duration <= 0) return to;
             float t = Math.Min(1, (Time.time - start) / duration);

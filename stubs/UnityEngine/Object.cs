@@ -70,7 +70,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return (Transform)components[0]; } }
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return active; } }
 
         public bool activeInHierarchy
@@ -139,7 +138,7 @@ namespace UnityEngine
         public T GetComponent<T>() where T : class { return owner.GetComponent<T>(); }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         [NonSerialized] internal Transform parentTransform;
         [NonSerialized] internal List<Transform> children = new List<Transform>();
@@ -148,7 +147,7 @@ namespace UnityEngine
         public Vector3 localScale = new Vector3(1, 1, 1);
 
         public Transform parent { get { return parentTransform; } set { SetParent(value); } }
-        public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
+        internal Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 
         /// <summary>Keeps localPosition, so a child built at (0,0) sits on its parent.</summary>
         public void SetParent(Transform newParent)
@@ -166,7 +165,6 @@ namespace UnityEngine
 
         public void Translate(Vector3 translation) { localPosition = localPosition + rotation * translation; }
 
-        public IEnumerator GetEnumerator() { return children.GetEnumerator(); }
     }
 
     public class Behaviour : Component

@@ -15,7 +15,7 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1;
     }
 
-    public enum KeyCode { None, Escape, Menu }
+    public enum KeyCode { Escape, Menu }
 
     public struct Touch
     {

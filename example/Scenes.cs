@@ -272,6 +272,7 @@ public static class Scenes
             LevelButtonHandler handler = button.gameObject.AddComponent<LevelButtonHandler>();
             button.onClick.AddListener(handler.OpenLevelPanel);
             handler.button = button;
+            handler.text = NewText("Number", i.ToString(), button.gameObject);
             handler.blocker = NewImage("Lock", "Lock", button.gameObject).gameObject;
             handler.stars = Stars(button.gameObject);
             handler.levelPanel = progress.levelPanel;
@@ -317,6 +318,7 @@ public static class Scenes
         panel.hardLock = NewImage("HardLock", "Lock", go, false).gameObject;
         panel.lockText = NewText("HardLockText", "Clear the mission to unlock Hard", go, false).gameObject;
         panel.dialogueToggle = NewToggle("Dialogue", true, v => { panel.ShowDialogues = v; panel.ToggleSound(); }, go);
+        panel.fader = NewImage("PanelFader", null, go, false);
         NewButton("Start", progress.StartLevel, go);
         NewButton("Close", panel.DisableLevelPanelClick, go);
         return go;

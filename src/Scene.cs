@@ -11,6 +11,6 @@ public enum Scene
     Loading,
     Prologue,
     Epilogue,
-    // The campaign ends in the epilogue scene, which has no build index of its own.
+    // The end of the campaign has no scene of its own: it is the epilogue.
     CampaignCompleted = Epilogue
 }

@@ -70,17 +70,15 @@ namespace UnityEngine
                     if (b.enabled && !b.enabledState && go.activeInHierarchy) { b.enabledState = true; Call(b, Of(b).OnEnable); }
                     else if (!b.enabled && b.enabledState) { b.enabledState = false; Call(b, Of(b).OnDisable); }
                 }
-                else
-                {
-                    if (b.enabledState) { b.enabledState = false; Call(b, Of(b).OnDisable); }
-                    StopCoroutines(b);
-                }
+                else Stop(b);
             }
             if (subtree) foreach (Transform child in go.transform.children.ToArray()) Refresh(child.gameObject, true);
         }
 
-        static void StopCoroutines(Behaviour b)
+        /// <summary>A behaviour that stops running: OnDisable if it was enabled, and its coroutines end.</summary>
+        static void Stop(Behaviour b)
         {
+            if (b.enabledState) { b.enabledState = false; Call(b, Of(b).OnDisable); }
             foreach (Coroutine c in b.coroutines) c.stopped = true;
             b.coroutines.Clear();
         }
@@ -173,16 +171,12 @@ namespace UnityEngine
             {
                 go.active = false;
                 Refresh(go, true);
-                foreach (Transform t in go.GetComponentsInTree()) t.gameObject.destroyed = true;
+                foreach (Transform t in Tree(go)) t.gameObject.destroyed = true;
                 go.transform.SetParent(null);
             }
             else if (o is Component c)
             {
-                if (c is Behaviour b)
-                {
-                    if (b.enabledState) { b.enabledState = false; Call(b, Of(b).OnDisable); }
-                    StopCoroutines(b);
-                }
+                if (c is Behaviour b) Stop(b);
                 c.destroyed = true;
                 c.gameObject.components.Remove(c);
             }
@@ -228,11 +222,11 @@ namespace UnityEngine
             Cloud.Analytics.UnityAnalytics.Reset();
         }
 
-        static IEnumerable<Transform> GetComponentsInTree(this GameObject go)
+        static IEnumerable<Transform> Tree(GameObject go)
         {
             yield return go.transform;
             foreach (Transform child in go.transform.children.ToArray())
-                foreach (Transform t in child.gameObject.GetComponentsInTree()) yield return t;
+                foreach (Transform t in Tree(child.gameObject)) yield return t;
         }
     }
 

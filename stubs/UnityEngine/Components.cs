@@ -106,13 +106,14 @@ namespace UnityEngine
                 body.target = null;
             }
             BoxCollider2D[] boxes = live.SelectMany(go => go.components.OfType<BoxCollider2D>()).Where(Touching).ToArray();
+            bool[] moving = boxes.Select(box => box.GetComponent<Rigidbody2D>() != null).ToArray();
             List<(Collider2D, Collider2D)> now = new List<(Collider2D, Collider2D)>();
             for (int i = 0; i < boxes.Length; i++)
                 for (int j = i + 1; j < boxes.Length; j++)
                 {
                     BoxCollider2D a = boxes[i], b = boxes[j];
                     if (a.gameObject == b.gameObject || ignored.Contains((a.gameObject.layer, b.gameObject.layer))) continue;
-                    if (a.GetComponent<Rigidbody2D>() == null && b.GetComponent<Rigidbody2D>() == null) continue;
+                    if (!moving[i] && !moving[j]) continue;
                     if (Overlap(a, b)) now.Add((a, b));
                 }
             HashSet<(Collider2D, Collider2D)> before = new HashSet<(Collider2D, Collider2D)>(contacts);

@@ -67,7 +67,11 @@ public static class Program
     {
         Button button = Active<Button>(name);
         Toggle toggle = Active<Toggle>(name);
+        // A locked button's tap lands on the active button that lies over it, if there is one.
+        Button over = button == null ? null : UnityEngine.Object.FindObjectsOfType<Button>()
+            .FirstOrDefault(b => b.transform.parent == button.transform && b.enabled && b.interactable);
         if (button != null && button.interactable) button.onClick.Invoke();
+        else if (over != null) over.onClick.Invoke();
         else if (toggle != null && toggle.interactable) toggle.isOn = !toggle.isOn;
         else Console.WriteLine(button != null || toggle != null ? name + " is locked" : "No active button or toggle named " + name);
     }

@@ -273,7 +273,9 @@ public static class Scenes
             button.onClick.AddListener(handler.OpenLevelPanel);
             handler.button = button;
             handler.text = NewText("Number", i.ToString(), button.gameObject);
+            // The lock lies over a locked button and takes its tap.
             handler.blocker = NewImage("Lock", "Lock", button.gameObject).gameObject;
+            handler.blocker.AddComponent<Button>().onClick.AddListener(handler.OpenLevelPanel);
             handler.stars = Stars(button.gameObject);
             handler.levelPanel = progress.levelPanel;
             handler.posterCanvas = poster;

@@ -21,9 +21,20 @@ public class LevelSelectTests : GameTest
         Assert.Equal(2, StarsOn("2"));
         Assert.Equal(0, StarsOn("3"));
 
-        Assert.Contains("4 is locked", Run("click 4"));
         Run("click 2");
         Assert.Contains("Text Title: Mission 2", Show());
+        // A locked mission's lock takes the tap: it closes the open panel and opens none.
+        Run("click 4");
+        Assert.DoesNotContain("Text Title", Show());
+        Assert.DoesNotContain("PosterMessage", Show());
+
+        // Past mission 10 the tap shows the full game's poster instead.
+        Progress(10);
+        Run("click Continue", "wait 2", "click Down", "click 11");
+        string poster = Show();
+        Assert.Contains("Text PosterMessage: Missions 11 to 30", poster);
+        Assert.DoesNotContain("Text Title", poster);
+        Assert.Contains("OpenURL market://", Run("click BuyFullGame"));
     }
 
     [Fact]

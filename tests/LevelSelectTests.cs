@@ -25,15 +25,16 @@ public class LevelSelectTests : GameTest
         Assert.Contains("Text Title: Mission 2", Show());
         // A locked mission's lock takes the tap: it closes the open panel and opens none.
         Run("click 4");
-        Assert.DoesNotContain("Text Title", Show());
-        Assert.DoesNotContain("PosterMessage", Show());
+        shown = Show();
+        Assert.DoesNotContain("Text Title", shown);
+        Assert.DoesNotContain("PosterMessage", shown);
 
         // Past mission 10 the tap shows the full game's poster instead.
         Progress(10);
         Run("click Continue", "wait 2", "click Down", "click 11");
-        string poster = Show();
-        Assert.Contains("Text PosterMessage: Missions 11 to 30", poster);
-        Assert.DoesNotContain("Text Title", poster);
+        shown = Show();
+        Assert.Contains("Text PosterMessage: Missions 11 to 30", shown);
+        Assert.DoesNotContain("Text Title", shown);
         Assert.Contains("OpenURL market://", Run("click BuyFullGame"));
     }
 

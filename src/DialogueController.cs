@@ -440,7 +440,7 @@ public class DialogueController : MonoBehaviour
     {
 
         // Matches by sprite name, which equals the dictionary key passed to AddCharacter.
-        if (characterLeftSprite.sprite.name.Equals(spriteName))
+        if (characterLeftSprite.sprite != null && characterLeftSprite.sprite.name.Equals(spriteName))
         {
             characterLeft.CrossFadeAlpha(0.0f, 0.1f, false);
             characterLeftSprite.CrossFadeAlpha(0.0f, 0.2f, false);
@@ -449,7 +449,7 @@ public class DialogueController : MonoBehaviour
             characterLeft.gameObject.SetActive(false);
             characterLeftSprite.sprite = null;
         }
-        else if (characterRightSprite.sprite.name.Equals(spriteName))
+        else if (characterRightSprite.sprite != null && characterRightSprite.sprite.name.Equals(spriteName))
         {
             characterRight.CrossFadeAlpha(0.0f, 0.1f, false);
             characterRightSprite.CrossFadeAlpha(0.0f, 0.2f, false);
@@ -539,12 +539,12 @@ public class DialogueController : MonoBehaviour
     /// </summary>
     void HighlightCharacter(string character)
     {
-        if (characterLeftSprite.sprite.name.Equals(character))
+        if (characterLeftSprite.sprite != null && characterLeftSprite.sprite.name.Equals(character))
         {
             characterLeft.CrossFadeAlpha(1.0f, 0.1f, false);
             characterRight.CrossFadeAlpha(0.0f, 0.1f, false);
         }
-        else if (characterRightSprite.sprite.name.Equals(character))
+        else if (characterRightSprite.sprite != null && characterRightSprite.sprite.name.Equals(character))
         {
             characterRight.CrossFadeAlpha(1.0f, 0.1f, false);
             characterLeft.CrossFadeAlpha(0.0f, 0.1f, false);

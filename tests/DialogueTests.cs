@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using Xunit;
 
 public class DialogueTests : GameTest
@@ -37,5 +39,41 @@ public class DialogueTests : GameTest
         Assert.Contains("UnityAnalytics dialogueLength chapterId=01", Log);
         Run("wait 3", "click Tap", "wait 0.1");
         Assert.Equal(Scene.Level, Loaded);
+    }
+
+    [Fact]
+    public void SpeakersTalkWithEitherSlotEmptyAndCharactersLeaveInEitherOrder()
+    {
+        string chapter = Path.Combine(AppContext.BaseDirectory, "Resources", "TextDialogue", "Chapter 1.txt");
+        string original = File.ReadAllText(chapter);
+        DateTime written = File.GetLastWriteTimeUtc(chapter);
+        File.WriteAllText(chapter, "<pretext>\nChapter 1\nAlone\nCommand, the station\nCyllis: Nobody here yet.\n<enter_Cyllis>\n<enter_Kiera>\n"
+            + "<leave_Cyllis>\nKiera: Only me.\n<leave_Kiera>\nKiera: Both gone.\n<exit>");
+        try
+        {
+            Progress(1);
+            Run("click Continue", "wait 2", "click 1", "click Start", "wait 5.5", "click Tap", "wait 1.5");
+            Assert.Contains("Text DialogueText: Cyllis: /  Nobody here yet.", Show());
+
+            Run("click Tap", "wait 1.5");
+            string shown = Show();
+            Assert.Contains("Text DialogueText: Kiera: /  Only me.", shown);
+            Assert.Contains("Image CharacterRightSprite: Kiera", shown);
+            Assert.DoesNotContain("CharacterLeftSprite", shown);
+
+            Run("click Tap", "wait 1");
+            shown = Show();
+            Assert.Contains("Text DialogueText: Kiera: /  Both gone.", shown);
+            Assert.DoesNotContain("CharacterRightSprite", shown);
+
+            Run("click Tap", "wait 1");
+            Assert.Equal(Scene.Loading, Loaded);
+            Assert.DoesNotContain("Exception", Log);
+        }
+        finally
+        {
+            File.WriteAllText(chapter, original);
+            File.SetLastWriteTimeUtc(chapter, written);
+        }
     }
 }

@@ -647,13 +647,14 @@ public class DialogueController : MonoBehaviour
         properties.Add("length", timeSpent);
         UnityAnalytics.CustomEvent(analyticsEvent, properties);
 
-        // Late dialogue hands control back to the running level. Deactivating this object stops
-        // this coroutine, so no scene load follows.
+        // Late dialogue hands control back to the running level and ends here, so no fade or
+        // scene load follows.
         if (Singleton<GameManager>.Instance.SelectedLevel.LateDialogue)
         {
             Singleton<LevelManager>.Instance.enemyPool.enabled = true;
             Singleton<LevelManager>.Instance.lockMovement = false;
             this.gameObject.SetActive(false);
+            yield break;
         }
 
         blackFront.canvasRenderer.SetAlpha(0.0f);

@@ -11,8 +11,8 @@ public class MusicIconHandler : MonoBehaviour
 
 	void Start ()
 	{
-		// Subscribed for the object's lifetime and never removed, so the handler checks that the
-		// image still exists.
+		// Subscribed for the object's lifetime and removed in OnDestroy; the handler also checks
+		// that the image still exists.
 		Singleton<SoundManager>.Instance.MusicVolumeChanged += OnMusicVolumeChanged;
 
 		if (Singleton<SoundManager>.Instance.MusicVolume == 0)
@@ -25,6 +25,11 @@ public class MusicIconHandler : MonoBehaviour
 		}
 	}
 	
+	void OnDestroy ()
+	{
+		Singleton<SoundManager>.Instance.MusicVolumeChanged -= OnMusicVolumeChanged;
+	}
+
 	public void OnMusicVolumeChanged(object source, MusicVolumeEventArgs e)
 	{
         if (image)

@@ -17,6 +17,11 @@ public class MusicSliderHandler : MonoBehaviour
 		slider.value = Singleton<SoundManager>.Instance.MusicVolume;
 	}
 	
+	void OnDestroy()
+	{
+		Singleton<SoundManager>.Instance.MusicVolumeChanged -= OnMusicVolumeChanged;
+	}
+
 	public void OnMusicVolumeChanged(object source, MusicVolumeEventArgs e)
     {
 		if (slider)

@@ -17,6 +17,11 @@ public class MusicTextHandler : MonoBehaviour
 		text.text = string.Format("{0:0}", Singleton<SoundManager>.Instance.MusicVolume * 100);
 	}
 	
+	void OnDestroy()
+	{
+		Singleton<SoundManager>.Instance.MusicVolumeChanged -= OnMusicVolumeChanged;
+	}
+
 	public void OnMusicVolumeChanged(object source, MusicVolumeEventArgs e) 
 	{
 		if (text)

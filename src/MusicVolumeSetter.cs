@@ -13,6 +13,11 @@ public class MusicVolumeSetter : MonoBehaviour
 		audioSource.volume = Singleton<SoundManager>.Instance.MusicVolume;
 	}
 	
+	void OnDestroy()
+	{
+		Singleton<SoundManager>.Instance.MusicVolumeChanged -= OnMusicVolumeChanged;
+	}
+
 	public void OnMusicVolumeChanged(object source, MusicVolumeEventArgs e) {
 		if (audioSource) {
 			audioSource.volume = e.Volume;

@@ -23,6 +23,11 @@ public class SoundIconHandler : MonoBehaviour
 
 
 	}
+	void OnDestroy ()
+	{
+		SoundManager.Instance.SoundVolumeChanged -= OnSoundVolumeChanged;
+	}
+
 	public void OnSoundVolumeChanged(object source, SoundVolumeEventArgs e)
 	{
 		// Guards against the image being destroyed while this handler is still subscribed to the

@@ -13,8 +13,13 @@ public class SoundSliderHandler : MonoBehaviour
 		slider.value = SoundManager.Instance.SoundVolume;
 	}
 	
+	void OnDestroy ()
+	{
+		SoundManager.Instance.SoundVolumeChanged -= OnSoundVolumeChanged;
+	}
+
 	/// <summary>
-	/// Skips the update once the slider is destroyed but the subscription to the singleton remains.
+	/// Skips the update once the slider is destroyed.
 	/// </summary>
 	public void OnSoundVolumeChanged(object source, SoundVolumeEventArgs e)
 	{

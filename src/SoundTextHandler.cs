@@ -16,6 +16,11 @@ public class SoundTextHandler : MonoBehaviour
 
 	}
 	
+	void OnDestroy ()
+	{
+		SoundManager.Instance.SoundVolumeChanged -= OnSoundVolumeChanged;
+	}
+
 	public void OnSoundVolumeChanged(object source, SoundVolumeEventArgs e)
 	{
 		if (text) 

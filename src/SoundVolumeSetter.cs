@@ -13,6 +13,11 @@ public class SoundVolumeSetter : MonoBehaviour
 		SoundManager.Instance.SoundVolume = SoundManager.Instance.SoundVolume;
 	}
 
+	void OnDestroy ()
+	{
+		SoundManager.Instance.SoundVolumeChanged -= OnSoundVolumeChanged;
+	}
+
 	public void OnSoundVolumeChanged(object source, SoundVolumeEventArgs e)
 	{
 		AudioListener.volume = e.Volume;

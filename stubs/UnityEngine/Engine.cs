@@ -22,7 +22,7 @@ namespace UnityEngine
 
         sealed class Messages
         {
-            public MethodInfo Awake, OnEnable, Start, FixedUpdate, Update, OnGUI, OnDisable, OnTriggerEnter2D, OnTriggerExit2D;
+            public MethodInfo Awake, OnEnable, Start, FixedUpdate, Update, OnGUI, OnDisable, OnDestroy, OnTriggerEnter2D, OnTriggerExit2D;
         }
         static Dictionary<Type, Messages> messages = new Dictionary<Type, Messages>();
 
@@ -171,12 +171,20 @@ namespace UnityEngine
             {
                 go.active = false;
                 Refresh(go, true);
-                foreach (Transform t in Tree(go)) t.gameObject.destroyed = true;
+                foreach (Transform t in Tree(go))
+                {
+                    foreach (Behaviour b in Behaviours(t.gameObject)) if (b.awoken && !b.destroyed) Call(b, Of(b).OnDestroy);
+                    t.gameObject.destroyed = true;
+                }
                 go.transform.SetParent(null);
             }
             else if (o is Component c)
             {
-                if (c is Behaviour b) Stop(b);
+                if (c is Behaviour b)
+                {
+                    Stop(b);
+                    if (b.awoken) Call(b, Of(b).OnDestroy);
+                }
                 c.destroyed = true;
                 c.gameObject.components.Remove(c);
             }

@@ -677,12 +677,12 @@ public class DialogueController : MonoBehaviour
 
         if (chapterId == 31)
         {
-            // Scene 7 follows the epilogue chapter; every other chapter loads scene 5.
-            Application.LoadLevel(7);
+            // The epilogue chapter leads to the epilogue; every other chapter loads the loading scene.
+            Application.LoadLevel((int)Scene.Epilogue);
         }
         else
         {
-            Application.LoadLevel(5);
+            Application.LoadLevel((int)Scene.Loading);
         }
         
     }

@@ -94,6 +94,6 @@ public class EpilogueController : MonoBehaviour {
             music.volume -= (vol / times);
             yield return new WaitForSeconds(.1f);
         }
-        Application.LoadLevel(1);
+        Application.LoadLevel((int)Scene.MainMenu);
     }
 }

@@ -195,7 +195,7 @@ public class MenuManager : MonoBehaviour
 		
         // Saved only after the fade, so quitting during the fade keeps the old progress on disk.
         Singleton<GameManager>.Instance.SaveData();
-		Application.LoadLevel(6);
+		Application.LoadLevel((int)Scene.Prologue);
 	}
 
     /// <summary>
@@ -214,6 +214,6 @@ public class MenuManager : MonoBehaviour
 			yield return new WaitForSeconds(0.1f);
         }
       
-		Application.LoadLevel(2);
+		Application.LoadLevel((int)Scene.ProgressScreen);
 	}
 }

@@ -151,7 +151,7 @@ public class ProgressScreenController : MonoBehaviour
 		}
 		Singleton<GameManager>.Instance.SelectedLevelIndex = Singleton<GameManager>.Instance.SelectedLevelIndex;
 		Singleton<GameManager>.Instance.isLoadingFromDialogue = false;
-		Application.LoadLevel(5);
+		Application.LoadLevel((int)Scene.Loading);
 	}
 	
 	public void BuyFullGame()

@@ -65,14 +65,14 @@ public class PrologueController : MonoBehaviour {
 			yield return new WaitForSeconds(0.1f);
 		}
 
-		// Levels with a late dialogue go straight to scene 5; the rest go to scene 3 first.
+		// Levels with a late dialogue go straight to the loading scene; the rest go to the dialogue first.
 		if (Singleton<GameManager>.Instance.SelectedLevel.LateDialogue)
 		{
-			Application.LoadLevel(5);
+			Application.LoadLevel((int)Scene.Loading);
 		}
 		else
 		{
-			Application.LoadLevel(3);
+			Application.LoadLevel((int)Scene.Dialogue);
 		}
 
     }

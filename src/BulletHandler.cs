@@ -56,7 +56,7 @@ public class BulletHandler : MonoBehaviour {
 	void OnTriggerExit2D (Collider2D other)
 	{
 		if (other.tag == "Boundary") 
-			Destroy (((gameObject)));
+			Destroy (gameObject);
 	}
 
 }

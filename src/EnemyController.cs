@@ -42,7 +42,7 @@ public class EnemyController : MonoBehaviour
 
         // The int Random.Range picks Explosion1 to Explosion6. Each enemy owns one explosion
         // instance that it reuses.
-        explosionInstance = (GameObject) Instantiate(Resources.Load<GameObject>("Prefabs/Explosions/Explosion" + Random.Range(1, 7)));
+        explosionInstance = Instantiate(Resources.Load<GameObject>("Prefabs/Explosions/Explosion" + Random.Range(1, 7)));
         explosionInstance.transform.localScale = new Vector3(explosionScale, explosionScale);
     }
 

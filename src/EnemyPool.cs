@@ -83,7 +83,7 @@ public class EnemyPool : Singleton<EnemyPool> {
             enemiesLeft += enemy.Number;
             enemiesQueue.Add(enemy.Type, new Queue<GameObject>());
             for (int i = 0; i < level.WaveSize; i++) {
-                GameObject enemyGO = (GameObject)Instantiate(EnemyManager.Instance.sortedPrefabs[enemy.Type]);
+                GameObject enemyGO = Instantiate(EnemyManager.Instance.sortedPrefabs[enemy.Type]);
                 enemiesQueue[enemy.Type].Enqueue(enemyGO);
                 // A prefab without EnemyController is expected to carry AsteroidController.
                 if (enemyGO.GetComponent<EnemyController>()) {

@@ -92,8 +92,7 @@ public class LevelPanelManager : MonoBehaviour {
 	{
 		get
 		{
-			// True when the difficulty value is 0, which the setter pairs with Normal.
-			if((int) Singleton<GameManager>.Instance.selectedDifficulty == 0)
+			if(Singleton<GameManager>.Instance.selectedDifficulty == Difficulty.Normal)
 			{
 				return true;
 			}

@@ -38,7 +38,7 @@ public class SpaceshipController : MonoBehaviour
 
         // The explosion is spawned up front and replaces the prefab reference, so Death only moves
         // and activates it.
-        explosion = (GameObject)Instantiate(explosion);
+        explosion = Instantiate(explosion);
     }
 
     void Update()

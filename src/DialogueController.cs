@@ -641,11 +641,10 @@ public class DialogueController : MonoBehaviour
         GameAnalyticsSDK.GameAnalytics.NewDesignEvent(levelName, timeSpent);
 
         var properties = new Dictionary<string, object>();
-        string analyticsEvent = "dialogueLength";
 
         properties.Add("chapterId", string.Format("{0:00}", Singleton<GameManager>.Instance.SelectedLevelIndex));
         properties.Add("length", timeSpent);
-        UnityAnalytics.CustomEvent(analyticsEvent, properties);
+        UnityAnalytics.CustomEvent("dialogueLength", properties);
 
         // Late dialogue hands control back to the running level and ends here, so no fade or
         // scene load follows.

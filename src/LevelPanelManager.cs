@@ -206,26 +206,26 @@ public class LevelPanelManager : MonoBehaviour {
 		float maxScore = Singleton<GameManager>.Instance.LevelMaxScore[Singleton<GameManager>.Instance.SelectedLevelIndex - 1];
 		// Stars come from the ratio of best score to the level's max score: below 0.1 none, 0.5
 		// gives two, 1.2 gives four, 1.85 or more all six.
-		float x = userScore / maxScore;
+		float ratio = userScore / maxScore;
 
 		for (int i = 0; i < 6; i++)
 			stars[i].SetActive(false);
 
-		if (x < 0.1) {
+		if (ratio < 0.1) {
 			
-		} else if (x < 0.33) {
+		} else if (ratio < 0.33) {
 			for(int i = 0; i < 1; i++)
 				stars[i].SetActive(true);
-		} else if (x < 0.85) {
+		} else if (ratio < 0.85) {
 			for(int i = 0; i < 2; i++)
 				stars[i].SetActive(true);
-		} else if (x < 1.1) {
+		} else if (ratio < 1.1) {
 			for(int i = 0; i < 3; i++)
 				stars[i].SetActive(true);
-		} else if (x < 1.33) {
+		} else if (ratio < 1.33) {
 			for(int i = 0; i < 4; i++)
 				stars[i].SetActive(true);
-		} else if (x < 1.85) {
+		} else if (ratio < 1.85) {
 			for(int i = 0; i < 5; i++)
 				stars[i].SetActive(true);
 		} else {
